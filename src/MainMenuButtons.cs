@@ -205,6 +205,7 @@ public class MainMenuButtons : MonoBehaviour
     public void AdminCars()
     {
         GameManager.Instance.CarId = 0;
+        CarId = 0;
         GameManager.Instance.CarBuy[1] = 0;
         GameManager.Instance.CarBuy[2] = 0;
         CarImageChange();
