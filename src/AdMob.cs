@@ -52,6 +52,7 @@ public class AdMob: MonoBehaviour
     {
         string adUnitId = "ca-app-pub-0000000000000000/INTERSTITIAL_AD_UNIT_ID";
         // Each call replaces the previous interstitial with a newly loaded one.
+        if (interstitial != null) interstitial.Destroy();
         interstitial = new InterstitialAd(adUnitId);
         interstitial.LoadAd(CreateAdRequest());
     }

@@ -23,7 +23,7 @@ public class ShipMove : MonoBehaviour
         z = GetComponent<Rigidbody>().position.z;
         x = x + Time.deltaTime * speed;
         // x can pass the bound by one frame's step before the direction flips.
-        if (x >= 4 || x <= -4)
+        if ((x >= 4 && speed > 0) || (x <= -4 && speed < 0))
         {
             speed = - 1 * speed;
         }

@@ -189,6 +189,9 @@ public class JobTests
         Do("LoadLevel", "wait 5");
         Assert.Equal("DISTANCE: 25", Text("DistanceText"));
         Assert.InRange(Shown("Ship").transform.position.x, 2.9f, 3.1f);
+        Engine.Frame(7.5f);
+        Do("wait 1");
+        Assert.InRange(Shown("Ship").transform.position.x, -3.6f, -3.4f);
         Assert.Equal(PlayerMove.Instance.z * 70, Shown("Wheel").transform.rotation.eulerAngles.z, tolerance: 10);
 
         Do("wait 120");

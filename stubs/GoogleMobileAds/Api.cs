@@ -55,5 +55,7 @@ namespace GoogleMobileAds.Api
             loaded = false;
             Console.WriteLine("ad: interstitial shows");
         }
+
+        public void Destroy() => loaded = false;
     }
 }
