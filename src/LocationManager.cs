@@ -30,17 +30,17 @@ public class LocationManager : MonoBehaviour
 
         if (GameManager.Instance.CarId == 0)
         {
-            GameObject car = Instantiate(Car01) as GameObject;
+            Instantiate(Car01);
         }
 
         if (GameManager.Instance.CarId == 1)
         {
-            GameObject car = Instantiate(Car02) as GameObject;
+            Instantiate(Car02);
         }
 
         if (GameManager.Instance.CarId == 2)
         {
-            GameObject car = Instantiate(Car03) as GameObject;
+            Instantiate(Car03);
         }
     }
 
