@@ -14,9 +14,8 @@ public class CamMove : MonoBehaviour
 
     void Update()
     {
-        var time = Time.deltaTime;
         gameObject.transform.position = new Vector3(0, 2.7f, z);
         // Scaled by frame time, so speed is in units per second.
-        z += time * speed;
+        z += Time.deltaTime * speed;
     }
 }
