@@ -53,13 +53,13 @@ public class GameManager : MonoBehaviour
                 StreamWriter w = new StreamWriter(filePath + "settings.xml");
                 // First run defaults: sound on, 100 gold, no record, car 0.
                 is_sound = 1;
-                w.WriteLine(1);
+                w.WriteLine(is_sound);
                 Gold = 100;
-                w.WriteLine(100);
+                w.WriteLine(Gold);
                 MaxDistance = 0;
-                w.WriteLine(0);
+                w.WriteLine(MaxDistance);
                 CarId = 0;
-                w.WriteLine(0);
+                w.WriteLine(CarId);
                 w.Close();
             } else
             {
@@ -100,9 +100,9 @@ public class GameManager : MonoBehaviour
 
                 StreamWriter w = new StreamWriter (filePath + "Cars.xml");
                 CarBuy [1] = 0;
-                w.WriteLine (0);
+                w.WriteLine (CarBuy [1]);
                 CarBuy [2] = 0;
-                w.WriteLine (0);
+                w.WriteLine (CarBuy [2]);
                 w.Close ();
             } else {
                 StreamReader w = new StreamReader (filePath + "Cars.xml");
