@@ -25,7 +25,7 @@ public class ShipMove : MonoBehaviour
         // x can pass the bound by one frame's step before the direction flips.
         if ((x >= 4 && speed > 0) || (x <= -4 && speed < 0))
         {
-            speed = - 1 * speed;
+            speed = -speed;
         }
         transform.position = new Vector3(x, y, z);
 	}
