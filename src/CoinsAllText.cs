@@ -3,7 +3,6 @@ using UnityEngine.UI;
 
 public class CoinsAllText : MonoBehaviour
 {
-    private int Distance;
     private Text text;
 
     void Awake()

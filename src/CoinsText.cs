@@ -3,7 +3,6 @@ using UnityEngine.UI;
 
 public class CoinsText : MonoBehaviour
 {
-    private int Distance;
     private Text text;
 
     void Awake()
